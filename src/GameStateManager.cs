@@ -59,7 +59,7 @@ public class GameStateManager : MonoBehaviour
     public AudioClip alarm;
     private bool alarmCheck = false;
     
-    private GameObject controlsCanvas;
+    public GameObject controlsCanvas;
     
     [Header("Pause Menu")]
     [Space(2)]
@@ -136,6 +136,8 @@ public class GameStateManager : MonoBehaviour
     {
         //  whether the game is using auto mode or semi auto mode
         int getAutoMode = PlayerPrefs.GetInt("AutoFireEnable", 1);
+        // the toggle shows the saved choice, so Update keeps it
+        autoMode.isOn = getAutoMode == 1;
 
         // get the audio source component
         // set objective gameobjects to be initially false
@@ -542,8 +544,6 @@ public class GameStateManager : MonoBehaviour
         pauseButton.SetActive(true);
         // use the cutscene completed method to skip cut scene
         LevelManager.instance.CutSceneCompleted();
-        // controlsCanvas is never assigned in this class, so this line depends on it being set
-        // before the call.
         controlsCanvas.GetComponent<Canvas>().enabled = true;
         // close the objective screen..
         gameObjectiveScreen.SetActive(false);
