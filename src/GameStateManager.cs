@@ -537,6 +537,8 @@ public class GameStateManager : MonoBehaviour
             timeBar.SetActive(false);
         }
 
+        // the minimap as the level sets it, as OkButton does
+        miniMap.SetActive(useMinimap);
 
         rewardVideoBtn.SetActive(true);
 

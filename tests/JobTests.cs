@@ -80,7 +80,7 @@ public class JobTests : LevelTest
         Click(Game.SkipCutScene);
         Assert.True(Obj("controlsCanvas").GetComponent<Canvas>().enabled);
         Assert.False(On("gameObjectiveScreen") || On("Episode1 Level2 cutScenePath") || On("timeBar"));
-        Assert.True(On("rewardVideoBtn") && On("pauseButton"));
+        Assert.True(On("rewardVideoBtn") && On("pauseButton") && On("miniMap"));
     }
 
     [Fact]
