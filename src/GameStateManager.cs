@@ -375,9 +375,9 @@ public class GameStateManager : MonoBehaviour
 
     }
 
-    public void TpsCanvas(bool Point)
+    public void TpsCanvas(bool active)
     {
-        TPSCanvas.SetActive(Point);
+        TPSCanvas.SetActive(active);
     }
 
     /// <summary>
@@ -1075,9 +1075,9 @@ public class GameStateManager : MonoBehaviour
 
     }
 
-    IEnumerator LoadTheLevel(int a)
+    IEnumerator LoadTheLevel(int sceneBuildIndex)
     {
-        ao = SceneManager.LoadSceneAsync(a);
+        ao = SceneManager.LoadSceneAsync(sceneBuildIndex);
         while (!ao.isDone)
         {
             loadingRadial.fillAmount = ao.progress;
@@ -1094,10 +1094,10 @@ public class GameStateManager : MonoBehaviour
         }
     }
 
-    IEnumerator LoadTheLevel(string a)
+    IEnumerator LoadTheLevel(string sceneName)
     {
                 
-        ao = SceneManager.LoadSceneAsync(a);
+        ao = SceneManager.LoadSceneAsync(sceneName);
         while (!ao.isDone)
         {
             loadingText.text = (int)(ao.progress * 100) + "%";
