@@ -391,7 +391,7 @@ public class GameStateManager : MonoBehaviour
 
         yesDoubleReward.SetActive(true);
         int adding = levelCash * 2;
-        PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + (adding));
+        PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + adding);
 
         currentEarnedCash.text =   "Cash earned : " + adding;
 
@@ -408,7 +408,7 @@ public class GameStateManager : MonoBehaviour
 
         yesDoubleReward.SetActive(true);
         int adding = levelCash * 2;
-        PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + (adding));
+        PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + adding);
 
         currentEarnedCash.text = "Cash earned : " + adding;
     }
@@ -1087,7 +1087,7 @@ public class GameStateManager : MonoBehaviour
             if (ao.progress == 0.9f)
             {
                 loadingRadial.fillAmount = 1;
-                loadingText.text = (100) + "%";
+                loadingText.text = "100%";
                 ao.allowSceneActivation = true;
             }
             yield return null;
@@ -1103,7 +1103,7 @@ public class GameStateManager : MonoBehaviour
             loadingText.text = (int)(ao.progress * 100) + "%";
             if (ao.progress == 0.9f)
             {
-                loadingText.text = (100) + "%";
+                loadingText.text = "100%";
                 ao.allowSceneActivation = true;
             }
             yield return null;
