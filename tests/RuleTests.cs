@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using GoogleMobileAds.Api;
 using Xunit;
 
-/// <summary>The rules that the jobs rest on, beyond the one path each job test takes.</summary>
+/// <summary>The rules that the level rests on, beyond the one path each test in FlowTests takes.</summary>
 public class RuleTests : LevelTest
 {
     [Fact]

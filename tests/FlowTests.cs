@@ -8,13 +8,13 @@ using GoogleMobileAds.Api;
 using ChartboostSDK;
 using Xunit;
 
-/// <summary>One test for each job of the jobs list, numbered as it is.</summary>
-public class JobTests : LevelTest
+/// <summary>One test for each thing the level does, from opening it to the store buttons.</summary>
+public class FlowTests : LevelTest
 {
     static string TextOf(string name) => Obj(name).GetComponent<Text>().text;
 
     [Fact]
-    public void J01_OpensTheSavedLevel()
+    public void OpensTheSavedLevel()
     {
         Open(2, 2);
         Assert.True(On("Episode2 Level2"));
@@ -26,7 +26,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J02_BoardWithoutCutSceneTypesTheObjective()
+    public void BoardWithoutCutSceneTypesTheObjective()
     {
         Open(1, 1);
         Assert.True(On("gameObjectiveScreen") && On("gameObjectivePanelWithoutCutScene") && On("objectiveButtonSBG"));
@@ -38,7 +38,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J03_BoardWithCutSceneShowsStartButtonLater()
+    public void BoardWithCutSceneShowsStartButtonLater()
     {
         Open(1, 2); // skippable
         Assert.True(On("gameObjectivePanelWithCutScene"));
@@ -56,7 +56,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J04_StartPlaySpawnsThePlayer()
+    public void StartPlaySpawnsThePlayer()
     {
         Open(1, 1); // rifle, time limit, minimap
         Click(Game.OkButton);
@@ -74,7 +74,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J05_SkipCutSceneEnablesTheControls()
+    public void SkipCutSceneEnablesTheControls()
     {
         Open(1, 2);
         Click(Game.SkipCutScene);
@@ -84,7 +84,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J06_TimerCountsDownRollsOverAndRunsOut()
+    public void TimerCountsDownRollsOverAndRunsOut()
     {
         Open(1, 1); // 1:05
         Click(Game.OkButton);
@@ -104,7 +104,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J07_PauseHoldsTheGameAndResumeUndoesIt()
+    public void PauseHoldsTheGameAndResumeUndoesIt()
     {
         MobileAds.hasAd = true;
         Open(1, 1);
@@ -123,7 +123,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J08_LevelFailedLater()
+    public void LevelFailedLater()
     {
         Open(1, 1);
         Click(Game.OkButton);
@@ -142,7 +142,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J09_LevelCompletedPaysAndUnlocks()
+    public void LevelCompletedPaysAndUnlocks()
     {
         Open(1, 1);
         Click(Game.OkButton);
@@ -157,7 +157,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J10_NextOpensTheNextLevel()
+    public void NextOpensTheNextLevel()
     {
         MobileAds.hasAd = true;
         Open(1, 1);
@@ -172,7 +172,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J11_RetryOpensTheSameLevel()
+    public void RetryOpensTheSameLevel()
     {
         MobileAds.hasAd = true;
         Open(1, 2);
@@ -186,7 +186,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J12_MainMenuAndLevelListLoadTheMenu()
+    public void MainMenuAndLevelListLoadTheMenu()
     {
         MobileAds.hasAd = true;
         Open(1, 1);
@@ -205,7 +205,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J13_RateOpensTheStorePage()
+    public void RateOpensTheStorePage()
     {
         Open(1, 1);
         Click(Game.YesRate);
@@ -214,7 +214,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J14_SoundAndMusicToggles()
+    public void SoundAndMusicToggles()
     {
         Open(1, 1); // nothing saved: both off
         Assert.False(Game.ambientSound.isOn || Game.ambientMusic.isOn || On("buttonAudioSource") || On("bgMusicAudioSource"));
@@ -229,7 +229,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J15_AutoFireChoiceIsKept()
+    public void AutoFireChoiceIsKept()
     {
         Open(1, 1);
         Assert.Equal(1, Pref("AutoFireEnable"));
@@ -243,7 +243,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J16_DeleteKeyWipesSavedData()
+    public void DeleteKeyWipesSavedData()
     {
         Open(1, 1);
         Click(() => Input.PressKey(KeyCode.Delete));
@@ -252,7 +252,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J17_InterstitialsTakeTurns()
+    public void InterstitialsTakeTurns()
     {
         Advertisement.hasAd = MobileAds.hasAd = Chartboost.hasAd = true;
         Open(1, 1);
@@ -266,7 +266,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J18_RewardVideoGivesCoinsOnce()
+    public void RewardVideoGivesCoinsOnce()
     {
         Advertisement.hasAd = true;
         Open(1, 1);
@@ -290,7 +290,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J19_VideoSkipsTheLevel()
+    public void VideoSkipsTheLevel()
     {
         Advertisement.hasAd = true;
         Open(1, 1);
@@ -309,7 +309,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J20_VideoDoublesTheReward()
+    public void VideoDoublesTheReward()
     {
         Advertisement.hasAd = true;
         Open(1, 1);
@@ -327,7 +327,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J21_InAppResultPanels()
+    public void InAppResultPanels()
     {
         string[] panels = { "unlockAll", "yesUnlockedAll", "skipLevel", "yesSkipLevel", "removeAds", "yesRemoveAds",
             "doubleReward", "yesDoubleReward", "inappFailed" };
@@ -352,7 +352,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J22_OwnedStoreButtonIsHidden()
+    public void OwnedStoreButtonIsHidden()
     {
         Open(1, 1);
         Assert.True(On("removeAdsButton"));
@@ -362,7 +362,7 @@ public class JobTests : LevelTest
     }
 
     [Fact]
-    public void J23_ShowAndHideHelpers()
+    public void ShowAndHideHelpers()
     {
         Open(1, 1);
         GameObject pause = Obj("gamePauseScreen");
